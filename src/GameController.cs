@@ -62,8 +62,7 @@ public class GameController : MonoBehaviour {
     
     public void TakeLife()
     {
-        // This adds a life rather than removing one.
-        this.lifes += 1;
+        this.lifes -= 1;
         FindObjectOfType<PauseMenu>().UpdateHeart(lifes);
     }
     
