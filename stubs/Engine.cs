@@ -61,11 +61,13 @@ namespace UnityEngine
                 foreach (Behaviour b in Live()) if (b.started) Call(b, "Update");
                 foreach (Pending p in pending.ToArray())
                 {
-                    if (!p.owner.destroyed && (p.frame == frame || (p.realtime ? realtime : time) < p.due)) continue;
-                    pending.Remove(p);
-                    if (p.owner.destroyed) continue;
-                    if (p.routine == null) Call(p.owner, p.method);
-                    else Run(p.owner, p.routine);
+                    if (p.owner.destroyed) pending.Remove(p);
+                    else if (p.frame < frame && (p.realtime ? realtime : time) >= p.due)
+                    {
+                        pending.Remove(p);
+                        if (p.routine == null) Call(p.owner, p.method);
+                        else Run(p.owner, p.routine);
+                    }
                 }
                 frame++;
                 time += Time.fixedDeltaTime * Time.timeScale;
