@@ -29,6 +29,15 @@ public class AdControl : MonoBehaviour {
         RequestRewarded();
 	}
 
+    // The rewarded ad is a singleton: this object's handlers leave with it, so a reloaded scene
+    // does not answer one ad twice.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= Rew_OnAdFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdClosed -= Rew_OnAdClosed;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= Rew_OnAdRewarded;
+    }
+
     private void Rew_OnAdRewarded(object sender, Reward e)
     {
         // Assumes a GameOverCanvas is in the scene when the reward arrives.

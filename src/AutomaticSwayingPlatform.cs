@@ -30,7 +30,7 @@ public class AutomaticSwayingPlatform : MonoBehaviour {
         // MoveTowardsAngle takes the shortest way round, so angles that wrap past 360 still
         // converge.
         newz = Mathf.MoveTowardsAngle(newRotation.eulerAngles.z, targetAngle ,speed * Time.fixedDeltaTime);
-        newRotation = Quaternion.Euler(newRotation.x, newRotation.y, newz);
+        newRotation = Quaternion.Euler(newRotation.eulerAngles.x, newRotation.eulerAngles.y, newz);
         platform.rotation = newRotation;
         Debug.Log(newRotation.eulerAngles.z + "   " + targetAngle);
         // Exact equality works because MoveTowardsAngle returns the target exactly once it is

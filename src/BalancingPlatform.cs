@@ -25,7 +25,7 @@ public class BalancingPlatform : MonoBehaviour {
         newRotation = platform.rotation;
         // Moves at most speed degrees per second on the z axis.
         newz = Mathf.MoveTowardsAngle(newRotation.eulerAngles.z, targetAngle ,speed * Time.fixedDeltaTime);
-        newRotation = Quaternion.Euler(newRotation.x, newRotation.y, newz);
+        newRotation = Quaternion.Euler(newRotation.eulerAngles.x, newRotation.eulerAngles.y, newz);
         platform.rotation = newRotation;
 
     }

@@ -8,8 +8,8 @@ public class GameOverCanvas : MonoBehaviour {
 
     private void Start()
     {
-        // With no rewarded ad loaded, the revive button is hidden from the start.
-        if (!FindObjectOfType<AdControl>().isRewardedLoaded())
+        // With no ad control or no rewarded ad loaded, the revive button is hidden from the start.
+        if (FindObjectOfType<AdControl>() == null || !FindObjectOfType<AdControl>().isRewardedLoaded())
         {
             rewButton.SetActive(false);
         }
@@ -31,12 +31,16 @@ public class GameOverCanvas : MonoBehaviour {
             FindObjectOfType<AdControl>().TryShowAd();
         }
         GameController.instance.lifes = 3;
+        GameController.instance.CurrentScore = 0;
         SceneLoader.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public void Revive()
     {
-        FindObjectOfType<AdControl>().ShowRewarded();
+        if (FindObjectOfType<AdControl>() != null)
+        {
+            FindObjectOfType<AdControl>().ShowRewarded();
+        }
     }
 
     void Hide()

@@ -222,13 +222,6 @@ namespace UnityEngine
         }
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-        // The quaternion's own x and y components, for a turn about z, then x, then y.
-        public float x { get { return (float)(Cos(1) * Sin(0) * Cos(2) + Sin(1) * Cos(0) * Sin(2)); } }
-        public float y { get { return (float)(Sin(1) * Cos(0) * Cos(2) - Cos(1) * Sin(0) * Sin(2)); } }
-        double Half(int axis) { return (axis == 0 ? angles.x : axis == 1 ? angles.y : angles.z) * Math.PI / 360; }
-        double Sin(int axis) { return Math.Sin(Half(axis)); }
-        double Cos(int axis) { return Math.Cos(Half(axis)); }
     }
 
     public static class Mathf

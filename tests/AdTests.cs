@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text.RegularExpressions;
 using GoogleMobileAds.Api;
 using GreedyGame.Runtime;
 using UnityEngine;
@@ -50,6 +52,16 @@ public class AdTests
         ads.ShowRewarded();
         Assert.Equal(2, GameController.instance.lifes);
         Assert.True(ads.isRewardedLoaded());
+
+        Object.Destroy(ads);
+        ads = Host.Make<AdControl>("Ads");
+        Engine.Step();
+        TextWriter console = System.Console.Out;
+        StringWriter log = new StringWriter();
+        System.Console.SetOut(log);
+        ads.ShowRewarded();
+        System.Console.SetOut(console);
+        Assert.Single(Regex.Matches(log.ToString(), "Rewarded ad requested"));
     }
 
     [Fact]

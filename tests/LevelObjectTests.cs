@@ -20,10 +20,11 @@ public class LevelObjectTests
     {
         Host.Boot();
         AutomaticSwayingPlatform platform = Swaying(false), fromEnd = Swaying(true);
+        fromEnd.transform.rotation = Quaternion.Euler(0, 180, 0);
         Engine.Step(26);
         Assert.Equal(340, Z(platform));
         Assert.Equal(20, platform.targetAngle);
-        Assert.Equal(20, Z(fromEnd));
+        Assert.Equal(new Vector3(0, 180, 20), fromEnd.transform.rotation.eulerAngles);
         Engine.Step(51);
         Assert.Equal(20, Z(platform));
         Assert.Equal(-20, platform.targetAngle);
@@ -36,12 +37,13 @@ public class LevelObjectTests
         BalancingPlatform platform = Host.Make<BalancingPlatform>("Balancing");
         platform.targetAngle = 15;
         platform.speed = 30;
+        platform.transform.rotation = Quaternion.Euler(0, 180, 0);
         Engine.Step(24);
         Assert.True(Z(platform) < 15);
         Engine.Step(2);
         Assert.Equal(15, Z(platform));
         Engine.Step(10);
-        Assert.Equal(15, Z(platform));
+        Assert.Equal(new Vector3(0, 180, 15), platform.transform.rotation.eulerAngles);
     }
 
     [Fact]

@@ -131,9 +131,10 @@ public class LevelTests
         Engine.Step(10);
         Assert.False(canvas);
 
+        GameController.instance.CurrentScore = 4;
         Host.GameOver().Restart();
         Assert.Equal("W1L2", Host.Scene());
-        Assert.Equal(3, GameController.instance.lifes);
+        Assert.Equal(new[] { 3, 0 }, new[] { GameController.instance.lifes, GameController.instance.CurrentScore });
         Host.GameOver().Menu();
         Assert.Equal("MainMenu", Host.Scene());
     }
@@ -146,6 +147,12 @@ public class LevelTests
         GameOverCanvas canvas = Host.GameOver();
         Engine.Step();
         Assert.False(canvas.rewButton.activeSelf);
+
+        Object.Destroy(Object.FindObjectOfType<AdControl>());
+        GameOverCanvas noAds = Host.GameOver();
+        Engine.Step();
+        Assert.False(noAds.rewButton.activeSelf);
+        noAds.Revive();
     }
 
     [Fact]
