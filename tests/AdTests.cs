@@ -11,7 +11,7 @@ public class AdTests
     const string Base = "YOUR_INTERSTITIAL_AD_UNIT_ID", One = "YOUR_INTERSTITIAL_1_AD_UNIT_ID", Fifteen = "YOUR_INTERSTITIAL_15_AD_UNIT_ID";
 
     [Fact]
-    public void J11_InterstitialsLoadOnScheduleShowOneACallAndLoadAgain()
+    public void InterstitialsLoadOnScheduleShowOneACallAndLoadAgain()
     {
         AdControl ads = Host.Boot().GetComponent<AdControl>();
         Assert.Equal(new[] { Base }, InterstitialAd.requested);
@@ -26,7 +26,7 @@ public class AdTests
     }
 
     [Fact]
-    public void J11_PaidPlayersGetNoInterstitials()
+    public void PaidPlayersGetNoInterstitials()
     {
         AdControl ads = Host.Boot().GetComponent<AdControl>();
         GameController.instance.paid = true;
@@ -41,7 +41,7 @@ public class AdTests
     }
 
     [Fact]
-    public void J12_RewardedAdRevivesAndLoadsAgain()
+    public void RewardedAdRevivesAndLoadsAgain()
     {
         AdControl ads = Host.Boot().GetComponent<AdControl>();
         Assert.True(ads.isRewardedLoaded());
@@ -65,7 +65,7 @@ public class AdTests
     }
 
     [Fact]
-    public void J13_GreedyGameCampaignAndItsRenderer()
+    public void GreedyGameCampaignAndItsRenderer()
     {
         GreedyGameAd greedy = Host.Boot().GetComponent<GreedyGameAd>();
         Assert.True(greedy.available);
@@ -90,7 +90,7 @@ public class AdTests
     }
 
     [Fact]
-    public void J13_NoAgentOffAndroidAndNoButtonWhenNative()
+    public void NoAgentOffAndroidAndNoButtonWhenNative()
     {
         Engine.Reset();
         Application.platform = RuntimePlatform.WindowsEditor;

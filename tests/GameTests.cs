@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests
 {
     [Fact]
-    public void J1_BootLoadsTheMenuAndKeepsTheBootstrap()
+    public void BootLoadsTheMenuAndKeepsTheBootstrap()
     {
         Engine.Reset();
         Host.Make<AudioSource>("Built before the bootstrap");
@@ -28,7 +28,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_ChangeSoundFlipsSavesAndSwitchesEverySource()
+    public void ChangeSoundFlipsSavesAndSwitchesEverySource()
     {
         Host.Boot();
         AudioSource music = Host.Make<AudioSource>(), effects = Host.Make<AudioSource>();
@@ -42,7 +42,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_TakeLifeTakesOneAndShowsAHeartForEach()
+    public void TakeLifeTakesOneAndShowsAHeartForEach()
     {
         Host.Boot();
         PauseMenu pause = Host.PauseMenu();

@@ -16,7 +16,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J14_SwayingPlatformSwingsBetweenItsEnds()
+    public void SwayingPlatformSwingsBetweenItsEnds()
     {
         Host.Boot();
         AutomaticSwayingPlatform platform = Swaying(false), fromEnd = Swaying(true);
@@ -31,7 +31,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J15_BalancingPlatformTurnsToItsTargetAndStays()
+    public void BalancingPlatformTurnsToItsTargetAndStays()
     {
         Host.Boot();
         BalancingPlatform platform = Host.Make<BalancingPlatform>("Balancing");
@@ -47,7 +47,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J16_BendingPlatformWaitsForACollisionThenTiltsAndSlides()
+    public void BendingPlatformWaitsForACollisionThenTiltsAndSlides()
     {
         Host.Boot();
         BendingPlatform platform = Host.Make<BendingPlatform>("Bending");
@@ -81,7 +81,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J17_ArrowFliesIgnoresEarlyContactsAndGoes()
+    public void ArrowFliesIgnoresEarlyContactsAndGoes()
     {
         Host.Boot();
         Arrow arrow = Shoot(), untouched = Shoot();
@@ -101,7 +101,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J18_CameraZoneZoomsTheTrackedCamera()
+    public void CameraZoneZoomsTheTrackedCamera()
     {
         Host.Boot();
         BasicCameraTracker tracker = Host.Make<BasicCameraTracker>("Main Camera");
@@ -119,7 +119,7 @@ public class LevelObjectTests
     }
 
     [Fact]
-    public void J19_FastLandingRollsTheWayOfTheFallSlowOneDoesNot()
+    public void FastLandingRollsTheWayOfTheFallSlowOneDoesNot()
     {
         Host.Boot();
         GameObject player = new GameObject("Player");

@@ -18,7 +18,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J4_MusicPlaysAClipFromResourcesUnlessSoundIsOff()
+    public void MusicPlaysAClipFromResourcesUnlessSoundIsOff()
     {
         Host.Boot();
         AudioManager music = Host.Make<AudioManager>("Music");
@@ -35,7 +35,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J5_LevelButtonShowsItsBestScoreAndStartsTheLevel()
+    public void LevelButtonShowsItsBestScoreAndStartsTheLevel()
     {
         Host.Boot();
         PlayerPrefs.SetInt("W1L2", 7);
@@ -61,7 +61,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J6_FinishScoresOnceKeepsTheBetterBestAndShowsTheEndScreen()
+    public void FinishScoresOnceKeepsTheBetterBestAndShowsTheEndScreen()
     {
         foreach (int best in new[] { 3, 9 })
         {
@@ -87,7 +87,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J7_EndScreenShowsTheScoreAndLeadsOn()
+    public void EndScreenShowsTheScoreAndLeadsOn()
     {
         Host.Boot();
         GameController game = Game(1, 2, 3, 5);
@@ -114,7 +114,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J8_GameOverRevivesWithTwoLivesOrLeavesTheLevel()
+    public void GameOverRevivesWithTwoLivesOrLeavesTheLevel()
     {
         Host.Boot();
         SceneManager.LoadScene("W1L2");
@@ -140,7 +140,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J8_ReviveButtonHiddenWithoutARewardedAd()
+    public void ReviveButtonHiddenWithoutARewardedAd()
     {
         Host.Boot();
         RewardBasedVideoAd.Instance.loaded = false;
@@ -156,7 +156,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J9_ConfirmResetRestartsTheLevelOrCancels()
+    public void ConfirmResetRestartsTheLevelOrCancels()
     {
         Host.Boot();
         SceneManager.LoadScene("W1L2");
@@ -174,7 +174,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_OnlyUnlockedCharactersCanBePicked()
+    public void OnlyUnlockedCharactersCanBePicked()
     {
         Host.Boot();
         PlayerPrefs.SetInt("Ninja", 1);

@@ -30,7 +30,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J20_CountdownStartsTheRace()
+    public void CountdownStartsTheRace()
     {
         MultiplayerController mpc = Race();
         CountdownController countdown = Host.Make<CountdownController>("Countdown");
@@ -46,7 +46,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J21_FinishLineEndsTheRunOnceWithVictoryOrDefeat()
+    public void FinishLineEndsTheRunOnceWithVictoryOrDefeat()
     {
         MultiplayerController mpc = Race();
         Cross("Ghost");
@@ -62,7 +62,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J22_RaceEndScreenCountsTheVictoryAndReplaysOrLeaves()
+    public void RaceEndScreenCountsTheVictoryAndReplaysOrLeaves()
     {
         bool sawAd = false, sawRace = false;
         for (int i = 0; i < 64 && !(sawAd && sawRace); i++)
