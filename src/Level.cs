@@ -43,7 +43,7 @@ public class Level : MonoBehaviour {
     {
         Debug.Log("Button Clicked!" + "W" + world.WorldId + "L" + id);
         GameController.instance.currentWorld = world.WorldId;
-        // The world's level count is stored so PlayPlayNext knows when the world is finished.
+        // The world's level count is stored so EndLevelUI.PlayNext knows when the world is finished.
         GameController.instance.currentWorldNumberOfLevels = world.NumberOfLevels;
         GameController.instance.currentLevelId = id;
 
