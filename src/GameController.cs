@@ -26,12 +26,7 @@ public class GameController : MonoBehaviour {
     
     void Awake()
     {
-        // The assignment that follows always replaces the singleton with the most recently awoken
-        // instance.
-        if(instance == null)
-        {
-            instance = new GameController();
-        }
+        // The most recently awoken instance becomes the singleton.
         instance = this;
         DontDestroyOnLoad(this.gameObject);
     }
